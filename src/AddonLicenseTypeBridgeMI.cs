@@ -65,9 +65,7 @@ namespace Bralerio.AppServices.MediatorBridge.VMGold.MF
 			}
 			catch(System.SystemException sysExp)
 			{
-				// The message names GetAddonLicenseInfo although it is raised from
-				// SaveAddonLicenseInfo.
-				throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.MediatorBridge.VMGold.MI.AddonLicenseTypeBridge.GetAddonLicenseInfo()" + sysExp.Message, sysExp);
+				throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.MediatorBridge.VMGold.MI.AddonLicenseTypeBridge.SaveAddonLicenseInfo()" + sysExp.Message, sysExp);
 			}
         }
     

@@ -138,8 +138,7 @@ namespace Bralerio.AppServices.MediatorBridge.VMGold.MF
             }
             catch (System.SystemException sysExp)
             {
-                // The message names GetPremEndDate although it is raised from GetMaturityDate.
-                throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.MediatorBridge.VMGold.MI.CalculatorBridge.GetPremEndDate()" + sysExp.Message, sysExp);
+                throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.MediatorBridge.VMGold.MI.CalculatorBridge.GetMaturityDate()" + sysExp.Message, sysExp);
             }
         }
         public int GetAge(int ProdID, bool ALB, DateTime CalcDate, DateTime DOB)
@@ -229,8 +228,7 @@ namespace Bralerio.AppServices.MediatorBridge.VMGold.MF
             }
             catch (System.SystemException sysExp)
             {
-                // The message names the business-logic class, not this bridge.
-                throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.BusinessLogic.VMGold.MI.CalculatorBL.GetCommissionRate()" + sysExp.Message, sysExp);
+                throw new Exceptionl("SYSTEM EXCEPTION occured in Bralerio.AppServices.MediatorBridge.VMGold.MI.CalculatorBridge.GetCommissionRate()" + sysExp.Message, sysExp);
             }
             return commissionRate;
         }

@@ -10,6 +10,7 @@ using Bralerio.AppServices.IBridge.VMGold.MF;
 
 namespace Bralerio.AppServices.MediatorBridge.VMGold.MF
 {
+    using Exception = System.Exception;
     /// <summary>
     /// Passes each call to a new CommonLibBL built over the same DataLib, so the bridge itself
     /// holds no state besides that DataLib. Results, nulls and exceptions come back from

@@ -1,0 +1,29 @@
+using System;
+using System.Data;
+using System.IO;
+
+using Bralerio.AppServices.MediatorBridge.VMGold.MF;
+using Bralerio.Shared.DataAccess;
+using Bralerio.Shared.VMGold;
+
+namespace VMGold.Example
+{
+    /// <summary>
+    /// Makes vmgold.db in the current folder, lays the schema and calls a few bridges.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main()
+        {
+            DataLib dataLib = new DataLib("Data Source=" + Path.Combine(Directory.GetCurrentDirectory(), "vmgold.db"));
+            dataLib.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Database", "VMGold.sql")), null);
+
+            AddonLicenseTypeBridgeMI addonBridge = new AddonLicenseTypeBridgeMI(dataLib);
+            Console.WriteLine("SMS licence saved: " + addonBridge.SaveAddonLicenseInfo("SMS", "SMS pack", "2024-03-31"));
+            DataRow licence = addonBridge.GetAddonLicenseInfo(AddonLicenseType.SMS);
+            Console.WriteLine("SMS licence: " + licence["ScheDeta"] + ", valid up to " + licence["NAVUpto"]);
+            Console.WriteLine("SMS licence valid: " + new AddonLicenseTypeBridge(dataLib).IsAddonLicenseValid(AddonLicenseType.SMS));
+            Console.WriteLine("Portfolio licence valid: " + new AddonLicenseTypeBridge(dataLib).IsAddonLicenseValid(AddonLicenseType.Portfolio));
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+
+namespace Bralerio.Shared.DataAccess
+{
+    /// <summary>
+    /// Runs SQL on the SQLite database named by the connection string, binding DBParameters.
+    /// </summary>
+    public class DataLib
+    {
+        #region data members
+
+        string connectionString = null;
+
+        #endregion
+
+        #region constructor
+
+        public DataLib(string connectionString)
+        {
+            this.connectionString = connectionString;
+        }
+
+        #endregion
+
+        #region members
+
+        public IDbConnection GetConnection()
+        {
+            SqliteConnection connection = new SqliteConnection(connectionString);
+            connection.Open();
+            return connection;
+        }
+
+        public DataTable ExecuteDataTable(string sql, DBParameters parameters)
+        {
+            DataSet dataSet = ExecuteDataSet(sql, parameters);
+            return dataSet.Tables.Count > 0 ? dataSet.Tables[0] : new DataTable();
+        }
+
+        public DataSet ExecuteDataSet(string sql, DBParameters parameters)
+        {
+            using (IDbConnection connection = GetConnection())
+            using (IDbCommand command = CreateCommand(connection, null, sql, parameters))
+            using (IDataReader reader = command.ExecuteReader())
+            {
+                DataSet dataSet = new DataSet();
+                while (!reader.IsClosed)
+                {
+                    DataTable table = new DataTable("Table" + (dataSet.Tables.Count == 0 ? "" : dataSet.Tables.Count.ToString()));
+                    table.Load(reader);
+                    dataSet.Tables.Add(table);
+                }
+                return dataSet;
+            }
+        }
+
+        public int ExecuteNonQuery(string sql, DBParameters parameters)
+        {
+            using (IDbConnection connection = GetConnection())
+            {
+                return ExecuteNonQuery(sql, parameters, connection, null);
+            }
+        }
+
+        public int ExecuteNonQuery(string sql, DBParameters parameters, IDbTransaction transaction)
+        {
+            return ExecuteNonQuery(sql, parameters, transaction.Connection, transaction);
+        }
+
+        public object ExecuteScalar(string sql, DBParameters parameters)
+        {
+            using (IDbConnection connection = GetConnection())
+            {
+                return ExecuteScalar(sql, parameters, connection, null);
+            }
+        }
+
+        public object ExecuteScalar(string sql, DBParameters parameters, IDbTransaction transaction)
+        {
+            return ExecuteScalar(sql, parameters, transaction.Connection, transaction);
+        }
+
+        #endregion
+
+        #region private members
+
+        int ExecuteNonQuery(string sql, DBParameters parameters, IDbConnection connection, IDbTransaction transaction)
+        {
+            using (IDbCommand command = CreateCommand(connection, transaction, sql, parameters))
+            {
+                return command.ExecuteNonQuery();
+            }
+        }
+
+        object ExecuteScalar(string sql, DBParameters parameters, IDbConnection connection, IDbTransaction transaction)
+        {
+            using (IDbCommand command = CreateCommand(connection, transaction, sql, parameters))
+            {
+                object value = command.ExecuteScalar();
+                return value == DBNull.Value ? null : value;
+            }
+        }
+
+        static IDbCommand CreateCommand(IDbConnection connection, IDbTransaction transaction, string sql, DBParameters parameters)
+        {
+            SqliteCommand command = (SqliteCommand)connection.CreateCommand();
+            command.CommandText = sql;
+            command.Transaction = (SqliteTransaction)transaction;
+            if (parameters != null)
+            {
+                foreach (var pair in parameters)
+                {
+                    string name = "@" + pair.Key.TrimStart('@');
+                    if (Regex.IsMatch(sql, Regex.Escape(name) + @"\b", RegexOptions.IgnoreCase))
+                    {
+                        command.Parameters.AddWithValue(name, ToDbValue(pair.Value));
+                    }
+                }
+            }
+            return command;
+        }
+
+        static object ToDbValue(object value)
+        {
+            if (value is DateTime date)
+            {
+                return date.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            if (value is bool flag)
+            {
+                return flag ? 1 : 0;
+            }
+            if (value is Enum)
+            {
+                return Convert.ToInt32(value);
+            }
+            return value ?? DBNull.Value;
+        }
+
+        #endregion
+    }
+}
