@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 
 namespace Bralerio.Shared.DataAccess
 {
@@ -16,6 +17,17 @@ namespace Bralerio.Shared.DataAccess
         #endregion
 
         #region members
+
+        /// <summary>One pair per column of the row, named after the column.</summary>
+        public static DBParameters FromRow(DataRow row)
+        {
+            DBParameters parameters = new DBParameters();
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                parameters.Add(column.ColumnName, row[column]);
+            }
+            return parameters;
+        }
 
         public void Add(string name, object value)
         {
