@@ -1,185 +1,314 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
-using Bralerio.Shared;
 using Bralerio.Shared.DataAccess;
-using Bralerio.Shared.VMGold;
 using Bralerio.Shared.VMGold.MF;
+using VMGException = Bralerio.AppServices.Exception.Exception;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 {
     public partial class CommonLibBL
     {
-        #region Fund rules: loads, NAV, taxes, holidays and SIP dates, duplicate checks
+        #region loads
 
         public DataTable GetEntryLoad(int fundID, int tranType)
         {
-            throw new NotImplementedException();
-        }
-
-        public bool CheckDuplicateRec(int fundID, int foliID, DateTime tranDate, double amount, int tranTypeID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool CheckDuplicateSTP(int amcID, int foliID, int fundIDFrom, int fundIDTo, DateTime startDate, double amount, int stpID, int validateID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public int CheckDuplicateNAVEntry(int fundID, DateTime navDate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckSWPDuplication(int AMCID, int FoliID, int FundID, DateTime StarDate, decimal WithAmou, int SwpID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckSIPDuplication(int AMCID, int FoliID, int FundID, DateTime StarDate, decimal Amount, int Sipday, int SipID)
-        {
-            throw new NotImplementedException();
+            return Table("SELECT * FROM LoadMaster WHERE FundID = @FundID AND LoadType = 'E' AND (@TranTypeID = 0 OR TranTypeID = @TranTypeID) "
+                + "ORDER BY EffectiveFrom, FromAmount", "FundID", fundID, "TranTypeID", tranType);
         }
 
         public decimal GetEntryLoad(int fundID, int tranType, decimal amount, DateTime transactionDate)
         {
-            throw new NotImplementedException();
-        }
-
-        public decimal GetDefaultExitLoad(int fundID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DateTime CheckDate(DateTime sipNextDate, int fundID, DataTable holidayDateTable, bool isConsiderSaturdaySundayHoliday)
-        {
-            throw new NotImplementedException();
+            return Convert.ToDecimal(Scalar("SELECT LoadRate FROM LoadMaster WHERE FundID = @FundID AND LoadType = 'E' AND (@TranTypeID = 0 OR TranTypeID = @TranTypeID) "
+                + "AND @Amount >= FromAmount AND (ToAmount IS NULL OR @Amount < ToAmount) AND EffectiveFrom <= @TranDate ORDER BY EffectiveFrom DESC LIMIT 1",
+                "FundID", fundID, "TranTypeID", tranType, "Amount", amount, "TranDate", transactionDate) ?? 0);
         }
 
         public DataTable GetExitLoad(int fundID)
         {
-            throw new NotImplementedException();
+            return Table("SELECT * FROM LoadMaster WHERE FundID = @FundID AND LoadType = 'X' ORDER BY EffectiveFrom, FromDays", "FundID", fundID);
         }
+
+        public decimal GetDefaultExitLoad(int fundID)
+        {
+            return Convert.ToDecimal(Scalar("SELECT LoadRate FROM LoadMaster WHERE FundID = @FundID AND LoadType = 'X' AND FromDays = 0 "
+                + "ORDER BY EffectiveFrom DESC LIMIT 1", "FundID", fundID) ?? 0);
+        }
+
+        #endregion
+
+        #region NAV
 
         public double GetNAV(int fundID, DateTime transactionDate, double NAV)
         {
-            throw new NotImplementedException();
+            DataRow row = FirstRow(NAVOnOrBefore(fundID, transactionDate));
+            return row == null ? NAV : Convert.ToDouble(row["NAV"]);
         }
 
-        public DataTable GetDividendTypeCount(int amcID, int fundID, DateTime tranDate)
+        /// <summary>The NAV on the date (or the latest before it) and its NAV date, as "NAV|yyyy-MM-dd".</summary>
+        public string GetCWPNAV(int fundID, DateTime transactionDate, double NAV)
         {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetHoliday()
-        {
-            throw new NotImplementedException();
-        }
-
-        public decimal GetSTT(int taxID, DateTime transactionDate, decimal stt)
-        {
-            throw new NotImplementedException();
-        }
-
-        public decimal GetStampDutyRate(DateTime transactionDate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public decimal GetMinimumSize(int fundID, DateTime transactionDate, int transactionType, decimal minimumSize)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetNavTicker(object userID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetNAVTickerData(object userID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void UpdateFundReturns()
-        {
-            throw new NotImplementedException();
+            DataRow row = FirstRow(NAVOnOrBefore(fundID, transactionDate));
+            return row == null ? NAV.ToString() : Convert.ToDouble(row["NAV"]) + "|" + Convert.ToDateTime(row["NAVDate"]).ToString("yyyy-MM-dd");
         }
 
         public DateTime GetLastNAVDate()
         {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetLatestInwardTranDateAndNAV(int fundID, int folioID)
-        {
-            throw new NotImplementedException();
+            object date = Scalar("SELECT MAX(NAVDate) FROM NAVMaster");
+            return date == null ? DateTime.MinValue : Convert.ToDateTime(date);
         }
 
         public DataTable GetLatestNAVDateAndNAV(int fundID)
         {
-            throw new NotImplementedException();
+            return NAVOnOrBefore(fundID, DateTime.MaxValue);
         }
 
-        public DateTime GetSIPStartDate(DateTime planStartDate, int sipDay, char frequency)
+        public DataTable GetLatestInwardTranDateAndNAV(int fundID, int folioID)
         {
-            throw new NotImplementedException();
+            return Table("SELECT t.TranDate, t.NAV FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
+                + "WHERE t.FundID = @FundID AND t.FoliID = @FoliID AND tt.Direction = 1 ORDER BY t.TranDate DESC LIMIT 1", "FundID", fundID, "FoliID", folioID);
         }
 
-        public DateTime GetSIPNextDate(int fundID, DateTime nextSIPDate, char frequency)
+        public DataTable GetNAVTickerData(object userID)
         {
-            throw new NotImplementedException();
+            return Table("SELECT f.FundID, f.FundName, n.NAVDate, n.NAV, p.NAV AS PrevNAV, n.NAV - p.NAV AS Change FROM WatchList w "
+                + "JOIN FundMaster f ON f.FundID = w.FundID "
+                + "JOIN NAVMaster n ON n.FundID = f.FundID AND n.NAVDate = (SELECT MAX(NAVDate) FROM NAVMaster WHERE FundID = f.FundID) "
+                + "LEFT JOIN NAVMaster p ON p.FundID = f.FundID AND p.NAVDate = (SELECT MAX(NAVDate) FROM NAVMaster WHERE FundID = f.FundID AND NAVDate < n.NAVDate) "
+                + "WHERE w.UserID = @UserID ORDER BY f.FundName", "UserID", userID);
         }
 
-        public DateTime GetSIPNextDate(int fundID, DateTime nextSIPDate, char frequency, bool isConsiderSaturdaySundayHoliday, bool isConsiderHoliday)
+        public string GetNavTicker(object userID)
         {
-            throw new NotImplementedException();
+            return string.Join("  |  ", GetNAVTickerData(userID).Rows.Cast<DataRow>().Select(row => row["FundName"] + " " + row["NAV"]
+                + (row["Change"] == DBNull.Value ? "" : " (" + Convert.ToDouble(row["Change"]).ToString("+0.####;-0.####;0") + ")")));
         }
 
-        public DBParameters CheckTransactionUniqueValidation(DataRow masterRow, MFTransaction mfTransactionMaster, bool isThrowException)
+        /// <summary>Stores each fund's 1-, 3-, 6- and 12-month returns (percent) up to its latest NAV.</summary>
+        public void UpdateFundReturns()
         {
-            throw new NotImplementedException();
-        }
-
-        public bool IsFolioShareTransactionExist(int foliID, int fundID, DateTime tranDate, decimal amount, decimal units, int tranType, string regiTranNumb, out int tranShareFoliID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void MarkAsNotDuplicate(DataRow[] transactions)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetCWPNAV(int fundID, DateTime transactionDate, double NAV)
-        {
-            throw new NotImplementedException();
+            foreach (DataRow fund in Table("SELECT FundID FROM FundMaster").Rows)
+            {
+                int fundID = Convert.ToInt32(fund["FundID"]);
+                DataRow latest = FirstRow(GetLatestNAVDateAndNAV(fundID));
+                if (latest == null)
+                {
+                    continue;
+                }
+                DateTime navDate = Convert.ToDateTime(latest["NAVDate"]);
+                DBParameters parameters = Parameters("FundID", fundID, "ReturnDate", navDate);
+                foreach (int months in new[] { 1, 3, 6, 12 })
+                {
+                    DataRow start = FirstRow(NAVOnOrBefore(fundID, navDate.AddMonths(-months)));
+                    parameters.Add("Return" + months + "M", start == null ? null : (object)((Convert.ToDouble(latest["NAV"]) / Convert.ToDouble(start["NAV"]) - 1) * 100));
+                }
+                dataLibrary.ExecuteNonQuery("INSERT OR REPLACE INTO FundReturns (FundID, ReturnDate, Return1M, Return3M, Return6M, Return12M) "
+                    + "VALUES (@FundID, @ReturnDate, @Return1M, @Return3M, @Return6M, @Return12M)", parameters);
+            }
         }
 
         public DataTable GetSensexNiftyData()
         {
-            throw new NotImplementedException();
+            return Table("SELECT i.IndexName, i.IndexDate, i.IndexValue, p.IndexValue AS PrevValue, i.IndexValue - p.IndexValue AS Change FROM IndexValues i "
+                + "LEFT JOIN IndexValues p ON p.IndexName = i.IndexName AND p.IndexDate = (SELECT MAX(IndexDate) FROM IndexValues WHERE IndexName = i.IndexName AND IndexDate < i.IndexDate) "
+                + "WHERE i.IndexDate = (SELECT MAX(IndexDate) FROM IndexValues WHERE IndexName = i.IndexName) ORDER BY i.IndexName");
         }
 
+        /// <summary>FundID: the fund with its AMC, latest NAV and stored returns.</summary>
         public DataTable GetFundFactSheet(DBParameters param)
         {
-            throw new NotImplementedException();
+            return dataLibrary.ExecuteDataTable("SELECT f.FundID, f.FundName, f.ISIN, a.AMCName, n.NAVDate, n.NAV, r.Return1M, r.Return3M, r.Return6M, r.Return12M "
+                + "FROM FundMaster f LEFT JOIN AMCMaster a ON a.AMCID = f.AMCID "
+                + "LEFT JOIN NAVMaster n ON n.FundID = f.FundID AND n.NAVDate = (SELECT MAX(NAVDate) FROM NAVMaster WHERE FundID = f.FundID) "
+                + "LEFT JOIN FundReturns r ON r.FundID = f.FundID WHERE f.FundID = @FundID", param);
         }
 
-        public bool DeleteWatchListFund(int fundID, int userID)
+        DataTable NAVOnOrBefore(int fundID, DateTime date)
         {
-            throw new NotImplementedException();
+            return Table("SELECT NAVDate, NAV FROM NAVMaster WHERE FundID = @FundID AND NAVDate <= @NAVDate ORDER BY NAVDate DESC LIMIT 1",
+                "FundID", fundID, "NAVDate", date == DateTime.MaxValue ? "9999" : (object)date);
+        }
+
+        #endregion
+
+        #region taxes and sizes
+
+        public decimal GetSTT(int taxID, DateTime transactionDate, decimal stt)
+        {
+            return Convert.ToDecimal(Scalar("SELECT Rate FROM STTRate WHERE TaxID = @TaxID AND EffectiveFrom <= @TranDate ORDER BY EffectiveFrom DESC LIMIT 1",
+                "TaxID", taxID, "TranDate", transactionDate) ?? stt);
+        }
+
+        public decimal GetStampDutyRate(DateTime transactionDate)
+        {
+            return Convert.ToDecimal(Scalar("SELECT Rate FROM StampDutyRate WHERE EffectiveFrom <= @TranDate ORDER BY EffectiveFrom DESC LIMIT 1",
+                "TranDate", transactionDate) ?? 0);
+        }
+
+        public decimal GetMinimumSize(int fundID, DateTime transactionDate, int transactionType, decimal minimumSize)
+        {
+            return Convert.ToDecimal(Scalar("SELECT MinimumAmount FROM MinimumSize WHERE FundID = @FundID AND TranTypeID = @TranTypeID AND EffectiveFrom <= @TranDate "
+                + "ORDER BY EffectiveFrom DESC LIMIT 1", "FundID", fundID, "TranTypeID", transactionType, "TranDate", transactionDate) ?? minimumSize);
+        }
+
+        #endregion
+
+        #region holidays and SIP dates
+
+        public DataTable GetHoliday()
+        {
+            return Table("SELECT HoliDate, FundID FROM HolidayMaster ORDER BY HoliDate");
+        }
+
+        public DateTime CheckDate(DateTime sipNextDate, int fundID, DataTable holidayDateTable, bool isConsiderSaturdaySundayHoliday)
+        {
+            HashSet<DateTime> holidays = new HashSet<DateTime>(holidayDateTable.Rows.Cast<DataRow>()
+                .Where(row => !holidayDateTable.Columns.Contains("FundID") || row["FundID"] == DBNull.Value || Convert.ToInt32(row["FundID"]) == 0 || Convert.ToInt32(row["FundID"]) == fundID)
+                .Select(row => Convert.ToDateTime(row["HoliDate"]).Date));
+            DateTime date = sipNextDate.Date;
+            while (holidays.Contains(date) || (isConsiderSaturdaySundayHoliday && (date.DayOfWeek == DayOfWeek.Saturday || date.DayOfWeek == DayOfWeek.Sunday)))
+            {
+                date = date.AddDays(1);
+            }
+            return date;
+        }
+
+        /// <summary>The first date on or after planStartDate on the SIP day (the month's last day when shorter); daily and weekly SIPs start on planStartDate.</summary>
+        public DateTime GetSIPStartDate(DateTime planStartDate, int sipDay, char frequency)
+        {
+            if (char.ToUpperInvariant(frequency) == 'D' || char.ToUpperInvariant(frequency) == 'W')
+            {
+                return planStartDate.Date;
+            }
+            DateTime month = new DateTime(planStartDate.Year, planStartDate.Month, 1);
+            DateTime start = month.AddDays(Math.Min(sipDay, DateTime.DaysInMonth(month.Year, month.Month)) - 1);
+            return start >= planStartDate.Date ? start : month.AddMonths(1).AddDays(Math.Min(sipDay, DateTime.DaysInMonth(month.AddMonths(1).Year, month.AddMonths(1).Month)) - 1);
+        }
+
+        public DateTime GetSIPNextDate(int fundID, DateTime nextSIPDate, char frequency)
+        {
+            return GetSIPNextDate(fundID, nextSIPDate, frequency, true, true);
+        }
+
+        public DateTime GetSIPNextDate(int fundID, DateTime nextSIPDate, char frequency, bool isConsiderSaturdaySundayHoliday, bool isConsiderHoliday)
+        {
+            DateTime next;
+            switch (char.ToUpperInvariant(frequency))
+            {
+                case 'D': next = nextSIPDate.AddDays(1); break;
+                case 'W': next = nextSIPDate.AddDays(7); break;
+                case 'Q': next = nextSIPDate.AddMonths(3); break;
+                case 'H': next = nextSIPDate.AddMonths(6); break;
+                case 'Y': next = nextSIPDate.AddYears(1); break;
+                default: next = nextSIPDate.AddMonths(1); break;
+            }
+            return CheckDate(next, fundID, isConsiderHoliday ? GetHoliday() : new DataTable(), isConsiderSaturdaySundayHoliday);
+        }
+
+        #endregion
+
+        #region duplicate and uniqueness checks
+
+        public bool CheckDuplicateRec(int fundID, int foliID, DateTime tranDate, double amount, int tranTypeID)
+        {
+            return Convert.ToInt64(Scalar("SELECT COUNT(*) FROM MFTransaction WHERE FundID = @FundID AND FoliID = @FoliID AND TranDate = @TranDate "
+                + "AND Amount = @Amount AND TranTypeID = @TranTypeID AND IsNotDuplicate = 0",
+                "FundID", fundID, "FoliID", foliID, "TranDate", tranDate, "Amount", amount, "TranTypeID", tranTypeID)) > 0;
+        }
+
+        public bool CheckDuplicateSTP(int amcID, int foliID, int fundIDFrom, int fundIDTo, DateTime startDate, double amount, int stpID, int validateID)
+        {
+            return Convert.ToInt64(Scalar("SELECT COUNT(*) FROM STPMaster WHERE AMCID = @AMCID AND FoliID = @FoliID AND FundID = @FundID AND ToFundID = @ToFundID "
+                + "AND StartDate = @StartDate AND Amount = @Amount AND STPID NOT IN (@STPID, @ValidateID)", "AMCID", amcID, "FoliID", foliID,
+                "FundID", fundIDFrom, "ToFundID", fundIDTo, "StartDate", startDate, "Amount", amount, "STPID", stpID, "ValidateID", validateID)) > 0;
+        }
+
+        /// <summary>The number of NAV rows the fund already has on the date.</summary>
+        public int CheckDuplicateNAVEntry(int fundID, DateTime navDate)
+        {
+            return Convert.ToInt32(Scalar("SELECT COUNT(*) FROM NAVMaster WHERE FundID = @FundID AND NAVDate = @NAVDate", "FundID", fundID, "NAVDate", navDate));
+        }
+
+        public string CheckSWPDuplication(int AMCID, int FoliID, int FundID, DateTime StarDate, decimal WithAmou, int SwpID)
+        {
+            object existing = Scalar("SELECT SWPID FROM SWPMaster WHERE AMCID = @AMCID AND FoliID = @FoliID AND FundID = @FundID AND StartDate = @StartDate "
+                + "AND Amount = @Amount AND SWPID <> @SWPID AND IsNotDuplicate = 0", "AMCID", AMCID, "FoliID", FoliID, "FundID", FundID, "StartDate", StarDate, "Amount", WithAmou, "SWPID", SwpID);
+            return existing == null ? "" : "SWP " + existing + " already exists for this folio, fund, start date and amount.";
+        }
+
+        public string CheckSIPDuplication(int AMCID, int FoliID, int FundID, DateTime StarDate, decimal Amount, int Sipday, int SipID)
+        {
+            object existing = Scalar("SELECT SIPID FROM SIPMaster WHERE AMCID = @AMCID AND FoliID = @FoliID AND FundID = @FundID AND StartDate = @StartDate "
+                + "AND Amount = @Amount AND SIPDay = @SIPDay AND SIPID <> @SIPID AND IsNotDuplicate = 0",
+                "AMCID", AMCID, "FoliID", FoliID, "FundID", FundID, "StartDate", StarDate, "Amount", Amount, "SIPDay", Sipday, "SIPID", SipID);
+            return existing == null ? "" : "SIP " + existing + " already exists for this folio, fund, start date, SIP day and amount.";
+        }
+
+        public void MarkAsNotDuplicate(DataRow[] transactions)
+        {
+            foreach (DataRow transaction in transactions)
+            {
+                Execute("UPDATE MFTransaction SET IsNotDuplicate = 1 WHERE TranID = @TranID", "TranID", transaction["TranID"]);
+            }
+        }
+
+        /// <summary>masterRow: TranID, FoliID, FundID, RegiTranNumb. Returns IsUnique and Message.</summary>
+        public DBParameters CheckTransactionUniqueValidation(DataRow masterRow, MFTransaction mfTransactionMaster, bool isThrowException)
+        {
+            string kind = mfTransactionMaster == MFTransaction.Switch ? "tt.IsSwitch = 1" : mfTransactionMaster == MFTransaction.Inward ? "tt.Direction = 1 AND tt.IsSwitch = 0" : "tt.Direction = -1 AND tt.IsSwitch = 0";
+            DBParameters parameters = DBParameters.FromRow(masterRow);
+            if (!parameters.Contains("TranID"))
+            {
+                parameters.Add("TranID", 0);
+            }
+            bool isUnique = Convert.ToInt64(dataLibrary.ExecuteScalar("SELECT COUNT(*) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
+                + "WHERE t.FoliID = @FoliID AND t.FundID = @FundID AND t.RegiTranNumb = @RegiTranNumb AND IFNULL(t.TranID <> @TranID, 1) AND " + kind, parameters)) == 0;
+            string message = isUnique ? "" : "Registrar transaction number " + masterRow["RegiTranNumb"] + " already exists for this folio and fund.";
+            if (!isUnique && isThrowException)
+            {
+                throw new VMGException(message);
+            }
+            return Parameters("IsUnique", isUnique, "Message", message);
+        }
+
+        /// <summary>Whether the same transaction already stands in another folio; tranShareFoliID is that folio (0 when none).</summary>
+        public bool IsFolioShareTransactionExist(int foliID, int fundID, DateTime tranDate, decimal amount, decimal units, int tranType, string regiTranNumb, out int tranShareFoliID)
+        {
+            tranShareFoliID = Convert.ToInt32(Scalar("SELECT FoliID FROM MFTransaction WHERE FoliID <> @FoliID AND FundID = @FundID AND TranDate = @TranDate "
+                + "AND Amount = @Amount AND Units = @Units AND TranTypeID = @TranTypeID AND RegiTranNumb = @RegiTranNumb LIMIT 1", "FoliID", foliID, "FundID", fundID,
+                "TranDate", tranDate, "Amount", amount, "Units", units, "TranTypeID", tranType, "RegiTranNumb", regiTranNumb) ?? 0);
+            return tranShareFoliID != 0;
+        }
+
+        #endregion
+
+        #region fund lists
+
+        /// <summary>Per dividend transaction type, the count of the AMC's fund transactions on the date.</summary>
+        public DataTable GetDividendTypeCount(int amcID, int fundID, DateTime tranDate)
+        {
+            return Table("SELECT tt.TranTypeID, tt.TranTypeName, COUNT(*) AS TranCount FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
+                + "WHERE tt.IsDividend = 1 AND t.AMCID = @AMCID AND t.FundID = @FundID AND t.TranDate = @TranDate GROUP BY tt.TranTypeID, tt.TranTypeName",
+                "AMCID", amcID, "FundID", fundID, "TranDate", tranDate);
         }
 
         public DataTable GetExchangeSchemesDetails(string[] exchScheISINs)
         {
-            throw new NotImplementedException();
+            object[] pairs = (exchScheISINs ?? new string[0]).SelectMany((isin, i) => new object[] { "ISIN" + i, isin }).ToArray();
+            string names = string.Join(", ", Enumerable.Range(0, pairs.Length / 2).Select(i => "@ISIN" + i));
+            return Table("SELECT * FROM FundMaster WHERE ISIN IN (" + names + ") ORDER BY FundName", pairs);
         }
 
         public DataTable GetAMCListInfo(string AMCName)
         {
-            throw new NotImplementedException();
+            return Table("SELECT AMCID, AMCName FROM AMCMaster WHERE AMCName LIKE '%' || @AMCName || '%' ORDER BY AMCName", "AMCName", AMCName ?? "");
+        }
+
+        public bool DeleteWatchListFund(int fundID, int userID)
+        {
+            return Execute("DELETE FROM WatchList WHERE FundID = @FundID AND UserID = @UserID", "FundID", fundID, "UserID", userID) > 0;
         }
 
         #endregion

@@ -24,5 +24,40 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         }
 
         #endregion
+
+        #region helpers
+
+        /// <summary>DBParameters from name, value, name, value, ...</summary>
+        protected static DBParameters Parameters(params object[] namesAndValues)
+        {
+            DBParameters parameters = new DBParameters();
+            for (int i = 0; i + 1 < namesAndValues.Length; i += 2)
+            {
+                parameters.Add((string)namesAndValues[i], namesAndValues[i + 1]);
+            }
+            return parameters;
+        }
+
+        protected DataTable Table(string sql, params object[] namesAndValues)
+        {
+            return dataLibrary.ExecuteDataTable(sql, Parameters(namesAndValues));
+        }
+
+        protected object Scalar(string sql, params object[] namesAndValues)
+        {
+            return dataLibrary.ExecuteScalar(sql, Parameters(namesAndValues));
+        }
+
+        protected int Execute(string sql, params object[] namesAndValues)
+        {
+            return dataLibrary.ExecuteNonQuery(sql, Parameters(namesAndValues));
+        }
+
+        protected static DataRow FirstRow(DataTable table)
+        {
+            return table.Rows.Count > 0 ? table.Rows[0] : null;
+        }
+
+        #endregion
     }
 }

@@ -34,3 +34,11 @@ CREATE TABLE IF NOT EXISTS CashFlowRuleDetail (CashFlowRuleID INTEGER, PolicyYea
 CREATE TABLE IF NOT EXISTS CommissionRate (ProdID INTEGER, TranType TEXT, FromTerm INTEGER, ToTerm INTEGER, EffectiveFrom TEXT, Rate REAL);
 CREATE TABLE IF NOT EXISTS ServiceTaxRate (EffectiveFrom TEXT, ProdID INTEGER DEFAULT 0, InsuID INTEGER DEFAULT 0, Rate REAL);
 CREATE TABLE IF NOT EXISTS CommissionReceivable (CommRecID INTEGER PRIMARY KEY, PoliKey INTEGER, ProdID INTEGER, TranType TEXT, DueDate TEXT, Premium REAL, CommissionRate REAL, CommissionAmount REAL);
+
+-- Fund rules (NAV ticker, returns, indices, taxes, minimum sizes)
+CREATE TABLE IF NOT EXISTS WatchList (UserID INTEGER, FundID INTEGER, PRIMARY KEY (UserID, FundID));
+CREATE TABLE IF NOT EXISTS FundReturns (FundID INTEGER PRIMARY KEY, ReturnDate TEXT, Return1M REAL, Return3M REAL, Return6M REAL, Return12M REAL);
+CREATE TABLE IF NOT EXISTS IndexValues (IndexName TEXT, IndexDate TEXT, IndexValue REAL, PRIMARY KEY (IndexName, IndexDate));
+CREATE TABLE IF NOT EXISTS STTRate (TaxID INTEGER, EffectiveFrom TEXT, Rate REAL);
+CREATE TABLE IF NOT EXISTS StampDutyRate (EffectiveFrom TEXT, Rate REAL);
+CREATE TABLE IF NOT EXISTS MinimumSize (FundID INTEGER, TranTypeID INTEGER, EffectiveFrom TEXT, MinimumAmount REAL);

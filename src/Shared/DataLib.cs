@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -47,12 +49,11 @@ namespace Bralerio.Shared.DataAccess
             using (IDataReader reader = command.ExecuteReader())
             {
                 DataSet dataSet = new DataSet();
-                while (!reader.IsClosed)
+                do
                 {
-                    DataTable table = new DataTable("Table" + (dataSet.Tables.Count == 0 ? "" : dataSet.Tables.Count.ToString()));
-                    table.Load(reader);
-                    dataSet.Tables.Add(table);
+                    dataSet.Tables.Add(Load(reader, "Table" + (dataSet.Tables.Count == 0 ? "" : dataSet.Tables.Count.ToString())));
                 }
+                while (reader.NextResult());
                 return dataSet;
             }
         }
@@ -123,6 +124,37 @@ namespace Bralerio.Shared.DataAccess
             return command;
         }
 
+        /// <summary>
+        /// Reads one result set; a column's type is that of its values (long, double when numbers mix,
+        /// string, byte[]), so expression columns whose first value is NULL still read right.
+        /// </summary>
+        static DataTable Load(IDataReader reader, string tableName)
+        {
+            List<object[]> rows = new List<object[]>();
+            while (reader.Read())
+            {
+                object[] values = new object[reader.FieldCount];
+                reader.GetValues(values);
+                rows.Add(values);
+            }
+            DataTable table = new DataTable(tableName);
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                string name = reader.GetName(i);
+                for (int n = 1; table.Columns.Contains(name); n++)
+                {
+                    name = reader.GetName(i) + n;
+                }
+                List<Type> types = rows.Select(row => row[i].GetType()).Where(type => type != typeof(DBNull)).Distinct().ToList();
+                table.Columns.Add(name, types.Count == 1 ? types[0] : types.Count == 2 && types.Contains(typeof(long)) && types.Contains(typeof(double)) ? typeof(double) : typeof(object));
+            }
+            foreach (object[] row in rows)
+            {
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+
         static object ToDbValue(object value)
         {
             if (value is DateTime date)
@@ -132,6 +164,10 @@ namespace Bralerio.Shared.DataAccess
             if (value is bool flag)
             {
                 return flag ? 1 : 0;
+            }
+            if (value is decimal number)
+            {
+                return (double)number;
             }
             if (value is Enum)
             {
