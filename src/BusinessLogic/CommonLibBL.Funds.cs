@@ -296,9 +296,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public DataTable GetExchangeSchemesDetails(string[] exchScheISINs)
         {
-            object[] pairs = (exchScheISINs ?? new string[0]).SelectMany((isin, i) => new object[] { "ISIN" + i, isin }).ToArray();
-            string names = string.Join(", ", Enumerable.Range(0, pairs.Length / 2).Select(i => "@ISIN" + i));
-            return Table("SELECT * FROM FundMaster WHERE ISIN IN (" + names + ") ORDER BY FundName", pairs);
+            List<object> pairs = new List<object>();
+            string names = InList("ISIN", exchScheISINs ?? new string[0], pairs);
+            return Table("SELECT * FROM FundMaster WHERE ISIN IN (" + names + ") ORDER BY FundName", pairs.ToArray());
         }
 
         public DataTable GetAMCListInfo(string AMCName)

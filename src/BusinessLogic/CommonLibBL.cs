@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 using Bralerio.Shared.DataAccess;
 
@@ -51,6 +53,24 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         protected int Execute(string sql, params object[] namesAndValues)
         {
             return dataLibrary.ExecuteNonQuery(sql, Parameters(namesAndValues));
+        }
+
+        /// <summary>"@Name0, @Name1, ..." for the values, their pairs added to namesAndValues.</summary>
+        protected static string InList(string name, IEnumerable<object> values, List<object> namesAndValues)
+        {
+            List<string> names = new List<string>();
+            foreach (object value in values)
+            {
+                names.Add("@" + name + names.Count);
+                namesAndValues.Add(name + (names.Count - 1));
+                namesAndValues.Add(value);
+            }
+            return names.Count == 0 ? "NULL" : string.Join(", ", names);
+        }
+
+        protected static IEnumerable<object> ColumnValues(DataView view, string column)
+        {
+            return view.Cast<DataRowView>().Select(row => row[column]);
         }
 
         protected static DataRow FirstRow(DataTable table)

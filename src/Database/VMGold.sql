@@ -42,3 +42,7 @@ CREATE TABLE IF NOT EXISTS IndexValues (IndexName TEXT, IndexDate TEXT, IndexVal
 CREATE TABLE IF NOT EXISTS STTRate (TaxID INTEGER, EffectiveFrom TEXT, Rate REAL);
 CREATE TABLE IF NOT EXISTS StampDutyRate (EffectiveFrom TEXT, Rate REAL);
 CREATE TABLE IF NOT EXISTS MinimumSize (FundID INTEGER, TranTypeID INTEGER, EffectiveFrom TEXT, MinimumAmount REAL);
+
+-- Holdings: book-profit / stop-loss targets per user and the widget's data
+CREATE TABLE IF NOT EXISTS BookProfitStopLoss (UserID INTEGER, ApplID INTEGER, BookProfitPercent REAL, StopLossPercent REAL, PRIMARY KEY (UserID, ApplID));
+CREATE TABLE IF NOT EXISTS BookProfitStopLossData (UserID INTEGER, ApplID INTEGER, FoliID INTEGER, FundID INTEGER, Units REAL, Cost REAL, MarketValue REAL, GainPercent REAL, AlertType TEXT);

@@ -39,7 +39,9 @@ namespace Bralerio.Shared.DataAccess
         public DataTable ExecuteDataTable(string sql, DBParameters parameters)
         {
             DataSet dataSet = ExecuteDataSet(sql, parameters);
-            return dataSet.Tables.Count > 0 ? dataSet.Tables[0] : new DataTable();
+            DataTable table = dataSet.Tables[0];
+            dataSet.Tables.Remove(table);
+            return table;
         }
 
         public DataSet ExecuteDataSet(string sql, DBParameters parameters)
