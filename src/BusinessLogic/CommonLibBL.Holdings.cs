@@ -12,7 +12,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
     {
         const string Movement = "SELECT t.TranID, t.FoliID, t.FundID, t.MembID, t.TranDate, t.Units, t.Amount, tt.Direction, tt.IsDividend FROM MFTransaction t "
             + "JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID ";
-        const string CashFlow = "SELECT t.TranDate, CASE WHEN tt.Direction = 1 AND tt.IsDividend = 1 THEN 0 WHEN tt.Direction = 1 THEN -t.Amount ELSE t.Amount END AS CashFlow "
+        protected const string CashFlowSql = "SELECT t.TranDate, CASE WHEN tt.Direction = 1 AND tt.IsDividend = 1 THEN 0 WHEN tt.Direction = 1 THEN -t.Amount ELSE t.Amount END AS CashFlow "
             + "FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID ";
 
         #region units
@@ -56,8 +56,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public bool GetCalculateOnFIFOBasisFlag(int userID, int applID)
         {
-            return Convert.ToString(Scalar("SELECT SettingValue FROM Settings WHERE SettingName = @SettingName",
-                "SettingName", "CalculateOnFIFOBasis_" + userID + "_" + applID)) == "1";
+            return Setting("CalculateOnFIFOBasis_" + userID + "_" + applID) == "1";
         }
 
         /// <summary>outwardRow: TranID, FoliID, FundID, TranDate, Units. The lots it takes, oldest first.</summary>
@@ -143,8 +142,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public double GetXIRR(int amcID, int folioID, int fundID, double marketValue, DateTime tillDate)
         {
-            return XIRR(Table(CashFlow + "WHERE t.AMCID = @AMCID AND t.FoliID = @FoliID AND t.FundID = @FundID AND t.TranDate <= @TillDate",
-                "AMCID", amcID, "FoliID", folioID, "FundID", fundID, "TillDate", tillDate), marketValue, tillDate);
+            return XIRR(marketValue, tillDate, Table(CashFlowSql + "WHERE t.AMCID = @AMCID AND t.FoliID = @FoliID AND t.FundID = @FundID AND t.TranDate <= @TillDate",
+                "AMCID", amcID, "FoliID", folioID, "FundID", fundID, "TillDate", tillDate));
         }
 
         public double GetXIRR(int groupMemberID, double marketValue, XIRRType isGroupMemeberXIRR)
@@ -154,19 +153,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public double GetXIRR(int groupMemberID, double marketValue, XIRRType isGroupMemeberXIRR, DateTime tillDate)
         {
-            return XIRR(MemberCashFlows(groupMemberID, isGroupMemeberXIRR, tillDate), marketValue, tillDate);
+            return XIRR(marketValue, tillDate, MemberCashFlows(groupMemberID, isGroupMemeberXIRR, tillDate));
         }
 
         protected DataTable MemberCashFlows(int groupMemberID, XIRRType isGroupMemeberXIRR, DateTime tillDate)
         {
             string members = isGroupMemeberXIRR == XIRRType.Group ? "(SELECT MembID FROM MemberMaster WHERE GrouID = @ID)" : "(@ID)";
-            return Table(CashFlow + "WHERE t.MembID IN " + members + " AND t.TranDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
+            return Table(CashFlowSql + "WHERE t.MembID IN " + members + " AND t.TranDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
         }
 
         /// <summary>The annual rate (percent) at which the cash flows (TranDate, CashFlow) and marketValue on tillDate are worth 0 today; 0 when none.</summary>
-        protected static double XIRR(DataTable cashFlows, double marketValue, DateTime tillDate)
+        protected static double XIRR(double marketValue, DateTime tillDate, params DataTable[] cashFlows)
         {
-            List<KeyValuePair<double, double>> flows = cashFlows.AsEnumerable()
+            List<KeyValuePair<double, double>> flows = cashFlows.SelectMany(table => table.AsEnumerable())
                 .Select(row => new KeyValuePair<double, double>((Convert.ToDateTime(row["TranDate"]) - tillDate).TotalDays / 365, Convert.ToDouble(row["CashFlow"])))
                 .Concat(new[] { new KeyValuePair<double, double>(0, marketValue) }).Where(flow => flow.Value != 0).ToList();
             Func<double, double> value = rate => flows.Sum(flow => flow.Value / Math.Pow(1 + rate, flow.Key));

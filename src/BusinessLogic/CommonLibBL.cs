@@ -73,6 +73,17 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return view.Cast<DataRowView>().Select(row => row[column]);
         }
 
+        protected string Setting(string settingName)
+        {
+            return Convert.ToString(Scalar("SELECT SettingValue FROM Settings WHERE SettingName = @SettingName", "SettingName", settingName));
+        }
+
+        /// <summary>A table or column name quoted as an SQLite identifier.</summary>
+        protected static string Quote(string name)
+        {
+            return "\"" + name.Replace("\"", "\"\"") + "\"";
+        }
+
         protected static DataRow FirstRow(DataTable table)
         {
             return table.Rows.Count > 0 ? table.Rows[0] : null;

@@ -46,3 +46,20 @@ CREATE TABLE IF NOT EXISTS MinimumSize (FundID INTEGER, TranTypeID INTEGER, Effe
 -- Holdings: book-profit / stop-loss targets per user and the widget's data
 CREATE TABLE IF NOT EXISTS BookProfitStopLoss (UserID INTEGER, ApplID INTEGER, BookProfitPercent REAL, StopLossPercent REAL, PRIMARY KEY (UserID, ApplID));
 CREATE TABLE IF NOT EXISTS BookProfitStopLossData (UserID INTEGER, ApplID INTEGER, FoliID INTEGER, FundID INTEGER, Units REAL, Cost REAL, MarketValue REAL, GainPercent REAL, AlertType TEXT);
+
+-- Insurance common library
+CREATE TABLE IF NOT EXISTS IDCounter (CounterName TEXT PRIMARY KEY, LastID INTEGER);
+INSERT OR IGNORE INTO IDCounter (CounterName, LastID) VALUES ('NewID', 0);
+CREATE TABLE IF NOT EXISTS CompanyMaster (CompanyID INTEGER PRIMARY KEY, CompanyName TEXT, Address TEXT, City TEXT, Phone TEXT, Email TEXT);
+CREATE TABLE IF NOT EXISTS AgencyMaster (AgenID INTEGER PRIMARY KEY, AgencyName TEXT, AgencyCode TEXT);
+CREATE TABLE IF NOT EXISTS CommBill (CommBillID INTEGER PRIMARY KEY, BillCode TEXT, AgenID INTEGER, BillDate TEXT);
+CREATE TABLE IF NOT EXISTS PolicyFundAllocation (PoliKey INTEGER, FundID INTEGER, AllocationPercent REAL);
+CREATE TABLE IF NOT EXISTS MenuMaster (MenuID INTEGER PRIMARY KEY, MenuName TEXT, IsAddon INTEGER DEFAULT 0, IsInstalled INTEGER DEFAULT 1, IsVisible INTEGER DEFAULT 1);
+INSERT OR IGNORE INTO MenuMaster (MenuID, MenuName, IsAddon, IsInstalled, IsVisible) VALUES (1, 'SMS', 1, 0, 1), (2, 'Portfolio', 1, 0, 1), (3, 'CustomerLogin', 1, 0, 1);
+CREATE TABLE IF NOT EXISTS SchemeMaster (SchemeID INTEGER PRIMARY KEY, ScheInfo TEXT, OtheInfo TEXT, LicenseType INTEGER);
+CREATE TABLE IF NOT EXISTS LicenceRegister (ApplicationName TEXT PRIMARY KEY, LicenceKey TEXT, SerialCode TEXT);
+CREATE TABLE IF NOT EXISTS ScheduleReport (ScheduleID INTEGER PRIMARY KEY, ReportName TEXT, ScheduleConfig TEXT, TempScheduleConfig TEXT, IsIntimation INTEGER DEFAULT 0, LinkKey TEXT, LinkExpiry TEXT, CreatedOn TEXT);
+CREATE TABLE IF NOT EXISTS DEFormEntry (EntryID INTEGER PRIMARY KEY, FormData TEXT);
+CREATE TABLE IF NOT EXISTS ImportStructure (StructureID INTEGER PRIMARY KEY, StructureName TEXT, LastImportDate TEXT);
+CREATE TABLE IF NOT EXISTS IFAServerKey (IFAID INTEGER PRIMARY KEY, ServerKey TEXT, SenderID TEXT);
+CREATE TABLE IF NOT EXISTS FlashFiles (MIApplTypeID INTEGER, FileName TEXT);
