@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 
 using Bralerio.Shared.DataAccess;
@@ -50,6 +51,28 @@ namespace VMGold.Tests
         {
             Exec("INSERT INTO MFTransaction (TranID, AMCID, FoliID, FundID, MembID, TranDate, TranTypeID, Amount, Units, NAV, RegiTranNumb) "
                 + "VALUES (@p0, 1, 1000, 10, 100, @p1, @p2, @p3, @p4, @p3 / @p4, @p5)", tranID, DateTime.Parse(date), tranTypeID, amount, units, regiTranNumb);
+        }
+
+        protected static DBParameters Pairs(params object[] namesAndValues)
+        {
+            DBParameters parameters = new DBParameters();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                parameters.Add((string)namesAndValues[i], namesAndValues[i + 1]);
+            }
+            return parameters;
+        }
+
+        /// <summary>A one-column table with a row per value.</summary>
+        protected static DataTable Rows(string column, params object[] values)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add(column, values[0].GetType());
+            foreach (object value in values)
+            {
+                table.Rows.Add(value);
+            }
+            return table;
         }
 
         protected object Scalar(string sql)
