@@ -73,6 +73,20 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return view.Cast<DataRowView>().Select(row => row[column]);
         }
 
+        /// <summary>Inserts or replaces each row of the DataTable in the named table, by its column names.</summary>
+        protected bool SaveRows(string tableName, DataTable rows)
+        {
+            string columns = string.Join(", ", rows.Columns.Cast<DataColumn>().Select(column => Quote(column.ColumnName)));
+            string values = string.Join(", ", rows.Columns.Cast<DataColumn>().Select(column => "@" + column.ColumnName));
+            return rows.Rows.Cast<DataRow>().Sum(row => dataLibrary.ExecuteNonQuery("INSERT OR REPLACE INTO " + Quote(tableName) + " (" + columns + ") VALUES (" + values + ")",
+                DBParameters.FromRow(row))) > 0;
+        }
+
+        protected DataSet DataSet(string sql, params object[] namesAndValues)
+        {
+            return dataLibrary.ExecuteDataSet(sql, Parameters(namesAndValues));
+        }
+
         protected string Setting(string settingName)
         {
             return Convert.ToString(Scalar("SELECT SettingValue FROM Settings WHERE SettingName = @SettingName", "SettingName", settingName));

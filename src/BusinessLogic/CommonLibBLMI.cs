@@ -331,8 +331,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>The stored licence key and serial code of the application, "" each when none.</summary>
         public string[] GetLicenceKeySerialCode(object licenceApplication)
         {
-            DataRow licence = FirstRow(Table("SELECT LicenceKey, SerialCode FROM LicenceRegister WHERE ApplicationName = @ApplicationName", "ApplicationName", Convert.ToString(licenceApplication)));
-            return licence == null ? new[] { "", "" } : new[] { Convert.ToString(licence["LicenceKey"]), Convert.ToString(licence["SerialCode"]) };
+            return LicenceKeySerialCode(Convert.ToString(licenceApplication));
         }
 
         public bool IsReportScheduleIntimation(int scheduleConfID)
