@@ -24,6 +24,15 @@ namespace VMGold.Example
             Console.WriteLine("SMS licence: " + licence["ScheDeta"] + ", valid up to " + licence["NAVUpto"]);
             Console.WriteLine("SMS licence valid: " + new AddonLicenseTypeBridge(dataLib).IsAddonLicenseValid(AddonLicenseType.SMS));
             Console.WriteLine("Portfolio licence valid: " + new AddonLicenseTypeBridge(dataLib).IsAddonLicenseValid(AddonLicenseType.Portfolio));
+
+            CalculatorBridgeMI calculator = new CalculatorBridgeMI(dataLib);
+            DateTime commDate = new DateTime(2024, 1, 31);
+            Console.WriteLine("Quarterly policy from 31 Jan 2024, 10-year premium term: premiums end " + calculator.GetPremEndDate(commDate, 10).ToString("yyyy-MM-dd")
+                + ", last premium " + calculator.GetLastPremPayDate(commDate, "Q", 10).ToString("yyyy-MM-dd") + ", paid in " + calculator.GetPremMonthString(commDate, "Q"));
+
+            CommonLibBridge commonLib = new CommonLibBridge(dataLib);
+            Console.WriteLine("Monthly SIP on day 31 planned from 10 Feb 2024 starts " + commonLib.GetSIPStartDate(new DateTime(2024, 2, 10), 31, 'M').ToString("yyyy-MM-dd"));
+            Console.WriteLine("Add-on menus not installed: " + commonLib.GetAddonMenu(false));
         }
     }
 }

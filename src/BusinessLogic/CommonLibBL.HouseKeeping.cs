@@ -125,17 +125,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public string GetAddonMenu()
         {
-            return AddonMenus("1");
+            return AddonMenus(null);
         }
 
         public string GetAddonMenu(bool isInstalled)
         {
-            return AddonMenus("IsInstalled = " + (isInstalled ? 1 : 0));
+            return AddonMenus(isInstalled);
         }
 
-        string AddonMenus(string condition)
+        /// <summary>The add-on menu names, comma-joined: all, or those installed or not.</summary>
+        string AddonMenus(bool? isInstalled)
         {
-            return string.Join(",", Table("SELECT MenuName FROM MenuMaster WHERE IsAddon = 1 AND " + condition + " ORDER BY MenuID").AsEnumerable().Select(row => row["MenuName"]));
+            return string.Join(",", Table("SELECT MenuName FROM MenuMaster WHERE IsAddon = 1 AND (@IsInstalled IS NULL OR IsInstalled = @IsInstalled) ORDER BY MenuID",
+                "IsInstalled", isInstalled).AsEnumerable().Select(row => row["MenuName"]));
         }
 
         /// <summary>ModuleID (0 = all).</summary>
