@@ -182,9 +182,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             {
                 return planStartDate.Date;
             }
-            DateTime month = new DateTime(planStartDate.Year, planStartDate.Month, 1);
-            DateTime start = month.AddDays(Math.Min(sipDay, DateTime.DaysInMonth(month.Year, month.Month)) - 1);
-            return start >= planStartDate.Date ? start : month.AddMonths(1).AddDays(Math.Min(sipDay, DateTime.DaysInMonth(month.AddMonths(1).Year, month.AddMonths(1).Month)) - 1);
+            Func<DateTime, DateTime> onSipDay = month => month.AddDays(Math.Min(sipDay, DateTime.DaysInMonth(month.Year, month.Month)) - 1);
+            DateTime firstOfMonth = new DateTime(planStartDate.Year, planStartDate.Month, 1);
+            return onSipDay(firstOfMonth) >= planStartDate.Date ? onSipDay(firstOfMonth) : onSipDay(firstOfMonth.AddMonths(1));
         }
 
         public DateTime GetSIPNextDate(int fundID, DateTime nextSIPDate, char frequency)

@@ -141,7 +141,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>Rows: TranID and the MFTransaction columns to set.</summary>
         public bool UpdateTransactions(DataTable dtTranDeta)
         {
-            return dtTranDeta.Rows.Cast<DataRow>().Select(row => UpdateTransactionData(DBParameters.FromRow(row))).ToList().Contains(true);
+            return dtTranDeta.Rows.Cast<DataRow>().Count(row => UpdateTransactionData(DBParameters.FromRow(row))) > 0;
         }
 
         /// <summary>Rows: TranID of the mismatched transactions to delete.</summary>
