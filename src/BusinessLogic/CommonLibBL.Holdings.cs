@@ -12,6 +12,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
     {
         const string Movement = "SELECT t.TranID, t.FoliID, t.FundID, t.MembID, t.TranDate, t.Units, t.Amount, tt.Direction, tt.IsDividend FROM MFTransaction t "
             + "JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID ";
+        const string BalanceSql = "SELECT SUM(t.Units * tt.Direction) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID ";
         protected const string CashFlowSql = "SELECT t.TranDate, CASE WHEN tt.Direction = 1 AND tt.IsDividend = 1 THEN 0 WHEN tt.Direction = 1 THEN -t.Amount ELSE t.Amount END AS CashFlow "
             + "FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID ";
 
@@ -19,7 +20,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public decimal GetAvailableUnits(int amcID, int fundID, int foliID, DateTime transactionDate, int tranID, decimal availableUnits)
         {
-            object units = Scalar("SELECT SUM(t.Units * tt.Direction) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
+            object units = Scalar(BalanceSql
                 + "WHERE t.AMCID = @AMCID AND t.FundID = @FundID AND t.FoliID = @FoliID AND t.TranDate <= @TranDate AND t.TranID <> @TranID",
                 "AMCID", amcID, "FundID", fundID, "FoliID", foliID, "TranDate", transactionDate, "TranID", tranID);
             return units == null ? availableUnits : Convert.ToDecimal(units);
@@ -27,15 +28,15 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         public decimal GetBalanceUnits(int fundID, int folioID, decimal CBUnits, decimal BalanceUnit, DateTime Transdate)
         {
-            object units = Scalar("SELECT SUM(t.Units * tt.Direction) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
+            object units = Scalar(BalanceSql
                 + "WHERE t.FundID = @FundID AND t.FoliID = @FoliID AND t.TranDate <= @TranDate", "FundID", fundID, "FoliID", folioID, "TranDate", Transdate);
             return units == null ? BalanceUnit : CBUnits + Convert.ToDecimal(units);
         }
 
         public decimal GetBalanceUnitsBeforeDividend(int membID, int foliID, int fundID, DateTime diviDate)
         {
-            return Convert.ToDecimal(Scalar("SELECT IFNULL(SUM(t.Units * tt.Direction), 0) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
-                + "WHERE t.MembID = @MembID AND t.FoliID = @FoliID AND t.FundID = @FundID AND t.TranDate < @DiviDate", "MembID", membID, "FoliID", foliID, "FundID", fundID, "DiviDate", diviDate));
+            return Convert.ToDecimal(Scalar(BalanceSql
+                + "WHERE t.MembID = @MembID AND t.FoliID = @FoliID AND t.FundID = @FundID AND t.TranDate < @DiviDate", "MembID", membID, "FoliID", foliID, "FundID", fundID, "DiviDate", diviDate) ?? 0);
         }
 
         /// <summary>The number of transactions the folio holds.</summary>
@@ -158,8 +159,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         protected DataTable MemberCashFlows(int groupMemberID, XIRRType isGroupMemeberXIRR, DateTime tillDate)
         {
-            string members = isGroupMemeberXIRR == XIRRType.Group ? "(SELECT MembID FROM MemberMaster WHERE GrouID = @ID)" : "(@ID)";
-            return Table(CashFlowSql + "WHERE t.MembID IN " + members + " AND t.TranDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
+            return Table(CashFlowSql + "WHERE t.MembID IN " + MemberSet(isGroupMemeberXIRR) + " AND t.TranDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
+        }
+
+        /// <summary>The members @ID names: the group's members for XIRRType.Group, else the member itself.</summary>
+        protected static string MemberSet(XIRRType isGroupMemeberXIRR)
+        {
+            return isGroupMemeberXIRR == XIRRType.Group ? "(SELECT MembID FROM MemberMaster WHERE GrouID = @ID)" : "(@ID)";
         }
 
         /// <summary>The annual rate (percent) at which the cash flows (TranDate, CashFlow) and marketValue on tillDate are worth 0 today; 0 when none.</summary>

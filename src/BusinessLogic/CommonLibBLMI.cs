@@ -311,9 +311,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>The premiums of the group's or member's policies, with showVMProData their fund transactions.</summary>
         public double GetXIRR(int groupMemberID, double marketValue, XIRRType isGroupMemeberXIRR, bool showVMProData, DateTime tillDate)
         {
-            string members = isGroupMemeberXIRR == XIRRType.Group ? "(SELECT MembID FROM MemberMaster WHERE GrouID = @ID)" : "(@ID)";
             DataTable flows = Table("SELECT d.DepoDate AS TranDate, -d.Amount AS CashFlow FROM PremDeposit d JOIN PolicyMaster p ON p.PoliKey = d.PoliKey "
-                + "WHERE p.MembID IN " + members + " AND d.DepoDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
+                + "WHERE p.MembID IN " + MemberSet(isGroupMemeberXIRR) + " AND d.DepoDate <= @TillDate", "ID", groupMemberID, "TillDate", tillDate);
             return XIRR(marketValue, tillDate, flows, showVMProData ? MemberCashFlows(groupMemberID, isGroupMemeberXIRR, tillDate) : new DataTable());
         }
 
