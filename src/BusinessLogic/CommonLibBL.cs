@@ -73,12 +73,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return view.Cast<DataRowView>().Select(row => row[column]);
         }
 
-        /// <summary>Inserts or replaces each row of the DataTable in the named table, by its column names.</summary>
+        /// <summary>Inserts each row of the DataTable in the named table, by its column names; a row whose key exists updates just its columns.</summary>
         protected bool SaveRows(string tableName, DataTable rows)
         {
             string columns = string.Join(", ", rows.Columns.Cast<DataColumn>().Select(column => Quote(column.ColumnName)));
             string values = string.Join(", ", rows.Columns.Cast<DataColumn>().Select(column => "@" + column.ColumnName));
-            return rows.Rows.Cast<DataRow>().Sum(row => dataLibrary.ExecuteNonQuery("INSERT OR REPLACE INTO " + Quote(tableName) + " (" + columns + ") VALUES (" + values + ")",
+            string updates = string.Join(", ", rows.Columns.Cast<DataColumn>().Select(column => Quote(column.ColumnName) + " = excluded." + Quote(column.ColumnName)));
+            return rows.Rows.Cast<DataRow>().Sum(row => dataLibrary.ExecuteNonQuery("INSERT INTO " + Quote(tableName) + " (" + columns + ") VALUES (" + values + ") ON CONFLICT DO UPDATE SET " + updates,
                 DBParameters.FromRow(row))) > 0;
         }
 

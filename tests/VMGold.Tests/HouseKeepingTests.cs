@@ -107,6 +107,8 @@ namespace VMGold.Tests
             Assert.True(bridge.SaveTheme(themes));
             themes.Rows[1]["ThemeName"] = "Dark";
             bridge.SaveTheme(themes);
+            themes.Columns.Remove("ThemeName");
+            bridge.SaveTheme(themes);
             Assert.Equal(2, bridgeMI.GetTheme().Tables[0].Rows.Count);
             Assert.Equal("Dark", bridge.GetThemeMasterData(2).Rows[0]["ThemeName"]);
             Assert.Equal(2, bridge.GetThemeMasterData(0).Rows.Count);
