@@ -203,17 +203,17 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
         #region switch pairing
 
-        /// <summary>Each switch-out paired with the switch-in of the same member, date and amount, with the switched-in units still held.</summary>
+        /// <summary>The n-th switch-out of a member, date and amount paired with the n-th such switch-in (TranID order), with the switched-in units still held.</summary>
         public DataSet PairingSwtOutSwtIn(int Membid, DataTable dtFolio, DateTime Date, bool IsNotRedeemed, bool isGroupWise, int groupID, int FlagCategoryType, bool IncludeRedeemedUnits, int fundCateID, string StartDate = null)
         {
             List<object> pairs = new List<object> { "MembID", Membid, "GrouID", groupID, "Date", Date, "StartDate", StartDate == null ? null : (object)DateTime.Parse(StartDate), "FundCateID", fundCateID };
             string folios = dtFolio == null || dtFolio.Rows.Count == 0 ? "" : " AND o.FoliID IN (" + InList("FoliID", ColumnValues(dtFolio.DefaultView, "FoliID"), pairs) + ")";
-            DataTable pairsTable = Table("SELECT o.MembID, o.TranDate, o.Amount, o.TranID AS OutTranID, o.FoliID AS OutFoliID, o.FundID AS OutFundID, o.Units AS OutUnits, "
-                + "i.TranID AS InTranID, i.FoliID AS InFoliID, i.FundID AS InFundID, i.Units AS InUnits FROM MFTransaction o "
-                + "JOIN TranTypeMaster ot ON ot.TranTypeID = o.TranTypeID AND ot.IsSwitch = 1 AND ot.Direction = -1 "
-                + "JOIN MFTransaction i ON i.MembID = o.MembID AND i.TranDate = o.TranDate AND i.Amount = o.Amount "
-                + "JOIN TranTypeMaster it ON it.TranTypeID = i.TranTypeID AND it.IsSwitch = 1 AND it.Direction = 1 JOIN FundMaster f ON f.FundID = i.FundID "
-                + "WHERE o.TranDate <= @Date AND (@StartDate IS NULL OR o.TranDate >= @StartDate) "
+            DataTable pairsTable = Table("WITH s AS (SELECT t.*, tt.Direction, ROW_NUMBER() OVER (PARTITION BY t.MembID, t.TranDate, t.Amount, tt.Direction ORDER BY t.TranID) AS N "
+                + "FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID AND tt.IsSwitch = 1) "
+                + "SELECT o.MembID, o.TranDate, o.Amount, o.TranID AS OutTranID, o.FoliID AS OutFoliID, o.FundID AS OutFundID, o.Units AS OutUnits, "
+                + "i.TranID AS InTranID, i.FoliID AS InFoliID, i.FundID AS InFundID, i.Units AS InUnits FROM s o "
+                + "JOIN s i ON i.MembID = o.MembID AND i.TranDate = o.TranDate AND i.Amount = o.Amount AND i.N = o.N AND i.Direction = 1 JOIN FundMaster f ON f.FundID = i.FundID "
+                + "WHERE o.Direction = -1 AND o.TranDate <= @Date AND (@StartDate IS NULL OR o.TranDate >= @StartDate) "
                 + (isGroupWise ? "AND o.MembID IN (SELECT MembID FROM MemberMaster WHERE GrouID = @GrouID) " : "AND o.MembID = @MembID ")
                 + (fundCateID > 0 && FlagCategoryType > 0 ? "AND f.FundCateID = @FundCateID " : "") + folios + " ORDER BY o.TranDate, o.TranID", pairs.ToArray());
             pairsTable.Columns.Add("HeldUnits", typeof(double));
@@ -246,7 +246,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         {
             return isVMProPolicy
                 ? Table("SELECT t.TranDate AS Date, t.Amount FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
-                    + "WHERE t.FoliID = @Key AND tt.Direction = 1 AND tt.IsDividend = 0 AND t.TranDate <= @TillDate ORDER BY t.TranDate", "Key", poliKey, "TillDate", tillDate)
+                    + "WHERE t.FoliID = @Key AND tt.Direction = 1 AND tt.IsDividend = 0 AND tt.IsSwitch = 0 AND t.TranDate <= @TillDate ORDER BY t.TranDate", "Key", poliKey, "TillDate", tillDate)
                 : Table("SELECT DepoDate AS Date, Amount FROM PremDeposit WHERE PoliKey = @Key AND DepoDate <= @TillDate ORDER BY DepoDate", "Key", poliKey, "TillDate", tillDate);
         }
 
@@ -258,7 +258,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return Table(Movement + "WHERE t.MembID IN (" + members + ") ORDER BY t.MembID, t.TranDate, t.TranID", pairs.ToArray());
         }
 
-        /// <summary>Stores the holdings past the user's book-profit or stop-loss percent in BookProfitStopLossData.</summary>
+        /// <summary>Stores the holdings past the user's book-profit or stop-loss percent in BookProfitStopLossData; a holding without a NAV gets no row, an empty target is not applied.</summary>
         public void GetDataForBookProfitStopLossWidget(Int32 userID, Int32 applID)
         {
             Execute("DELETE FROM BookProfitStopLossData WHERE UserID = @UserID AND ApplID = @ApplID", "UserID", userID, "ApplID", applID);
@@ -267,14 +267,16 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             {
                 return;
             }
+            double bookProfit = limits.IsNull("BookProfitPercent") ? double.PositiveInfinity : Convert.ToDouble(limits["BookProfitPercent"]);
+            double stopLoss = limits.IsNull("StopLossPercent") ? double.PositiveInfinity : Convert.ToDouble(limits["StopLossPercent"]);
             foreach (DataRow holding in Table("SELECT DISTINCT FoliID, FundID FROM MFTransaction").Rows)
             {
                 int foliID = Convert.ToInt32(holding["FoliID"]), fundID = Convert.ToInt32(holding["FundID"]);
                 DataTable lots = CalculateFIFO(foliID, fundID, DateTime.Today);
                 double units = lots.AsEnumerable().Sum(lot => lot.Field<double>("Units")), cost = lots.AsEnumerable().Sum(lot => lot.Field<double>("Amount"));
-                double marketValue = units * GetNAV(fundID, DateTime.Today, 0), gain = cost <= 0 ? 0 : (marketValue - cost) / cost * 100;
-                string alert = gain >= Convert.ToDouble(limits["BookProfitPercent"]) ? "BookProfit" : -gain >= Convert.ToDouble(limits["StopLossPercent"]) ? "StopLoss" : null;
-                if (cost > 0 && alert != null)
+                double nav = GetNAV(fundID, DateTime.Today, 0), marketValue = units * nav, gain = cost <= 0 ? 0 : (marketValue - cost) / cost * 100;
+                string alert = gain >= bookProfit ? "BookProfit" : -gain >= stopLoss ? "StopLoss" : null;
+                if (cost > 0 && nav > 0 && alert != null)
                 {
                     Execute("INSERT INTO BookProfitStopLossData VALUES (@UserID, @ApplID, @FoliID, @FundID, @Units, @Cost, @MarketValue, @GainPercent, @AlertType)", "UserID", userID, "ApplID", applID,
                         "FoliID", foliID, "FundID", fundID, "Units", units, "Cost", cost, "MarketValue", marketValue, "GainPercent", gain, "AlertType", alert);

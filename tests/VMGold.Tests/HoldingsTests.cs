@@ -85,11 +85,17 @@ namespace VMGold.Tests
             Assert.Single(bridge.PairingSwtOutSwtIn(0, new DataTable(), date, true, true, 1, 1, false, 2, "2023-12-01").Tables[0].Rows);
             Assert.Empty(bridge.PairingSwtOutSwtIn(100, new DataTable(), date, false, false, 0, 1, false, 1).Tables[0].Rows);
             Assert.Empty(bridge.PairingSwtOutSwtIn(100, new DataTable(), date, false, false, 0, 0, false, 0, "2023-12-11").Tables[0].Rows);
+            Exec("INSERT INTO MFTransaction (TranID, AMCID, FoliID, FundID, MembID, TranDate, TranTypeID, Amount, Units) VALUES (14, 1, 1001, 10, 101, '2023-09-01 00:00:00', 4, 500, 40), "
+                + "(15, 1, 1001, 10, 101, '2023-09-01 00:00:00', 4, 500, 40), (16, 1, 1001, 11, 101, '2023-09-01 00:00:00', 3, 500, 25), (17, 1, 1001, 11, 101, '2023-09-01 00:00:00', 3, 500, 25)");
+            pairs = bridge.PairingSwtOutSwtIn(101, new DataTable(), date, false, false, 0, 0, false, 0).Tables[0];
+            Assert.Equal(2, pairs.Rows.Count);
+            Assert.Equal(17L, pairs.Rows[1]["InTranID"]);
         }
 
         [Fact]
         public void CashOutAndCustomerTransactions()
         {
+            Tran(4, "2023-07-01", 3, 500, 25);
             Exec("INSERT INTO PremDeposit (PoliKey, DueDate, DepoDate, Amount) VALUES (5, '2023-01-01 00:00:00', '2023-01-03 00:00:00', 5000), (5, '2024-01-01 00:00:00', '2024-01-02 00:00:00', 5000)");
 
             Assert.Single(bridge.GetCashOutTillDate(5, false, new DateTime(2023, 12, 31)).Rows);
@@ -98,7 +104,7 @@ namespace VMGold.Tests
             DataTable customers = new DataTable();
             customers.Columns.Add("MembID", typeof(int));
             customers.Rows.Add(100);
-            Assert.Equal(3, bridge.GetCustomerTransactionData(customers.DefaultView).Rows.Count);
+            Assert.Equal(4, bridge.GetCustomerTransactionData(customers.DefaultView).Rows.Count);
         }
 
         [Fact]
@@ -115,9 +121,13 @@ namespace VMGold.Tests
             Assert.Equal("BookProfit", data.Rows[0]["AlertType"]);
             Assert.Equal(25.0, (double)data.Rows[0]["GainPercent"], 6);
             Assert.Equal("StopLoss", data.Rows[1]["AlertType"]);
-            Exec("UPDATE BookProfitStopLoss SET BookProfitPercent = 30");
+            Tran(5, "2023-06-01", 1, 1000, 100);
+            Exec("UPDATE MFTransaction SET FundID = 12 WHERE TranID = 5; UPDATE BookProfitStopLoss SET BookProfitPercent = 30");
             bridge.GetDataForBookProfitStopLossWidget(5, 1);
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BookProfitStopLossData"));
+            Exec("UPDATE BookProfitStopLoss SET BookProfitPercent = NULL");
+            bridge.GetDataForBookProfitStopLossWidget(5, 1);
+            Assert.Equal("StopLoss", Scalar("SELECT group_concat(AlertType) FROM BookProfitStopLossData"));
         }
     }
 }
