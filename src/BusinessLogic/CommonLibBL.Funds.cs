@@ -254,7 +254,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             }
         }
 
-        /// <summary>masterRow: TranID, FoliID, FundID, RegiTranNumb. Returns IsUnique and Message.</summary>
+        /// <summary>masterRow: TranID, FoliID, FundID, RegiTranNumb (a blank one clashes with nothing). Returns IsUnique and Message.</summary>
         public DBParameters CheckTransactionUniqueValidation(DataRow masterRow, MFTransaction mfTransactionMaster, bool isThrowException)
         {
             string kind = mfTransactionMaster == MFTransaction.Switch ? "tt.IsSwitch = 1" : mfTransactionMaster == MFTransaction.Inward ? "tt.Direction = 1 AND tt.IsSwitch = 0" : "tt.Direction = -1 AND tt.IsSwitch = 0";
@@ -264,7 +264,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 parameters.Add("TranID", 0);
             }
             bool isUnique = Convert.ToInt64(dataLibrary.ExecuteScalar("SELECT COUNT(*) FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID "
-                + "WHERE t.FoliID = @FoliID AND t.FundID = @FundID AND t.RegiTranNumb = @RegiTranNumb AND IFNULL(t.TranID <> @TranID, 1) AND " + kind, parameters)) == 0;
+                + "WHERE t.FoliID = @FoliID AND t.FundID = @FundID AND t.RegiTranNumb = @RegiTranNumb AND TRIM(t.RegiTranNumb) <> '' AND IFNULL(t.TranID <> @TranID, 1) AND " + kind, parameters)) == 0;
             string message = isUnique ? "" : "Registrar transaction number " + masterRow["RegiTranNumb"] + " already exists for this folio and fund.";
             if (!isUnique && isThrowException)
             {

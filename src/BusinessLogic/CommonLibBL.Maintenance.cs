@@ -111,12 +111,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             Execute("UPDATE MFTransaction SET SIPID = @SIPID WHERE TranID = @TranID", "SIPID", Type == "M" ? (object)sipID : null, "TranID", TranID);
         }
 
-        /// <summary>Maps unmapped transactions to the SIP (every SIP when 0) of the same folio, fund and amount on its SIP day.</summary>
+        /// <summary>Maps unmapped inward, non-switch transactions to the SIP (every SIP when 0) of the same folio, fund and amount on its SIP day, none after a ceased SIP's last debit.</summary>
         public bool UpdateSIPMapping(int sipID = 0)
         {
             return Execute("UPDATE MFTransaction SET SIPID = s.SIPID FROM SIPMaster s WHERE MFTransaction.SIPID IS NULL AND (@SIPID = 0 OR s.SIPID = @SIPID) "
                 + "AND s.FoliID = MFTransaction.FoliID AND s.FundID = MFTransaction.FundID AND s.Amount = MFTransaction.Amount "
-                + "AND CAST(strftime('%d', MFTransaction.TranDate) AS INTEGER) = s.SIPDay AND MFTransaction.TranDate >= s.StartDate", "SIPID", sipID) > 0;
+                + "AND CAST(strftime('%d', MFTransaction.TranDate) AS INTEGER) = s.SIPDay AND MFTransaction.TranDate >= s.StartDate "
+                + "AND MFTransaction.TranTypeID IN (SELECT TranTypeID FROM TranTypeMaster WHERE Direction = 1 AND IsSwitch = 0) "
+                + "AND (IFNULL(s.IsCeased, 0) = 0 OR MFTransaction.TranDate <= IFNULL(s.LastDebitDate, MFTransaction.TranDate))", "SIPID", sipID) > 0;
         }
 
         /// <summary>TranID, and SIPID and/or STPID to set.</summary>
@@ -150,11 +152,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return EachRow(dtTranDeta, "DELETE FROM MFTransaction WHERE TranID = @TranID");
         }
 
-        /// <summary>Per AMC, the units and value the registrar reports for the distributor against those of its transactions (at the latest NAV).</summary>
+        /// <summary>Per AMC, the units and value of the distributor's latest registrar report against those of its transactions (at the latest NAV).</summary>
         public DataSet GetAumReconciliationSummary(object DistId)
         {
             const string latestNAV = "(SELECT NAV FROM NAVMaster WHERE FundID = {0}.FundID ORDER BY NAVDate DESC LIMIT 1)";
-            return dataLibrary.ExecuteDataSet("WITH r AS (SELECT AMCID, SUM(Units) AS Units, SUM(MarketValue) AS MarketValue FROM RegistrarHolding WHERE DistID = @DistID GROUP BY AMCID), "
+            return dataLibrary.ExecuteDataSet("WITH r AS (SELECT AMCID, SUM(Units) AS Units, SUM(MarketValue) AS MarketValue FROM RegistrarHolding h WHERE DistID = @DistID "
+                + "AND AsOnDate = (SELECT MAX(AsOnDate) FROM RegistrarHolding WHERE DistID = @DistID AND AMCID = h.AMCID) GROUP BY AMCID), "
                 + "t AS (SELECT t.AMCID, SUM(t.Units * tt.Direction) AS Units, SUM(t.Units * tt.Direction * " + string.Format(latestNAV, "t") + ") AS MarketValue "
                 + "FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID WHERE t.ARNCode = (SELECT ARNCode FROM DistributorMaster WHERE DistID = @DistID) GROUP BY t.AMCID) "
                 + "SELECT a.AMCID, a.AMCName, IFNULL(r.Units, 0) AS RegistrarUnits, IFNULL(r.MarketValue, 0) AS RegistrarValue, IFNULL(t.Units, 0) AS TransactionUnits, "
@@ -177,10 +180,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             return dataLibrary.ExecuteDataSet("SELECT * FROM ARNCorrection WHERE DistID = @DistID ORDER BY CorrID", dbparam);
         }
 
-        /// <summary>CorrID (0 or none adds a row), DistID, WrongARN, CorrectARN.</summary>
+        /// <summary>CorrID (0, null or none adds a row), DistID, WrongARN, CorrectARN.</summary>
         public bool ARNCorrectionUpdate(DBParameters dbparam)
         {
-            return dataLibrary.ExecuteNonQuery(Convert.ToInt64(dbparam["CorrID"] ?? 0) == 0
+            return dataLibrary.ExecuteNonQuery(Convert.ToInt64(dbparam["CorrID"] is DBNull ? null : dbparam["CorrID"]) == 0
                 ? "INSERT INTO ARNCorrection (DistID, WrongARN, CorrectARN, CreatedOn) VALUES (@DistID, @WrongARN, @CorrectARN, datetime('now'))"
                 : "UPDATE ARNCorrection SET DistID = @DistID, WrongARN = @WrongARN, CorrectARN = @CorrectARN WHERE CorrID = @CorrID", dbparam) > 0;
         }

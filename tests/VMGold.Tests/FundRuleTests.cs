@@ -142,6 +142,8 @@ namespace VMGold.Tests
             Assert.False((bool)answer["IsUnique"]);
             Assert.Contains("R-1", (string)answer["Message"]);
             Assert.Throws<VMGException>(() => bridge.CheckTransactionUniqueValidation(row, MFTransaction.Inward, true));
+            Tran(2, "2024-01-02", 1, 100, 5, "");
+            Assert.True((bool)bridge.CheckTransactionUniqueValidation(master.Rows.Add(1000, 10, ""), MFTransaction.Inward, true)["IsUnique"]);
 
             int sharedFolio;
             Assert.True(bridge.IsFolioShareTransactionExist(1001, 10, new DateTime(2024, 1, 2), 5000m, 250m, 1, "R-1", out sharedFolio));

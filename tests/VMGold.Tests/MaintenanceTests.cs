@@ -65,6 +65,7 @@ namespace VMGold.Tests
             Tran(2, "2023-02-05", 1, 500, 48);
             Tran(3, "2023-02-06", 1, 500, 48);
             Tran(4, "2023-03-01", 2, 300, 20);
+            Tran(5, "2024-01-05", 2, 500, 40);
 
             Assert.True(bridge.UpdateSIPMapping());
             Assert.Equal("1,2", Scalar("SELECT group_concat(TranID) FROM MFTransaction WHERE SIPID = 9"));
@@ -81,13 +82,16 @@ namespace VMGold.Tests
             bridge.UpdateSIPAsCeased(9, "2023-02-05", true);
             Assert.Equal("2", Scalar("SELECT group_concat(TranID) FROM MFTransaction WHERE SIPID = 9"));
             Assert.Equal("1|2023-02-05 00:00:00", Scalar("SELECT IsCeased || '|' || LastDebitDate FROM SIPMaster"));
+            Tran(6, "2023-04-05", 1, 500, 40);
+            bridge.UpdateSIPMapping();
+            Assert.Equal("1,2", Scalar("SELECT group_concat(TranID) FROM MFTransaction WHERE SIPID = 9"));
         }
 
         [Fact]
         public void TransactionMaintenanceAndAumReconciliation()
         {
             Exec("INSERT INTO DistributorMaster VALUES (1, 'Main', 'ARN-1')");
-            Exec("INSERT INTO RegistrarHolding VALUES (1, 1, 1000, 10, 120, 1800, '2024-01-02 00:00:00')");
+            Exec("INSERT INTO RegistrarHolding VALUES (1, 1, 1000, 10, 120, 1800, '2024-01-02 00:00:00'), (1, 1, 1000, 10, 40, 600, '2023-12-01 00:00:00')");
             Tran(1, "2023-06-01", 1, 1200, 100);
             Tran(2, "2023-07-01", 1, 120, 10);
             Tran(3, "2023-08-01", 1, 99, 9);
@@ -118,6 +122,7 @@ namespace VMGold.Tests
 
             Assert.Single(bridge.ArnCorrectiontransactiondetails(Pairs("DistID", 1)).Tables[0].Rows);
             Assert.True(bridge.ARNCorrectionUpdate(Pairs("CorrID", 0, "DistID", 1, "WrongARN", "ARN-X", "CorrectARN", "ARN-2")));
+            Assert.True(bridge.ARNCorrectionUpdate(Pairs("CorrID", null, "DistID", 2, "WrongARN", "X", "CorrectARN", "ARN-222")));
             Assert.True(bridge.ARNCorrectionUpdate(Pairs("CorrID", 1, "DistID", 1, "WrongARN", "ARN-X", "CorrectARN", "ARN-1")));
             Assert.Equal("ARN-1", bridge.ARNCorrectionGet(Pairs("DistID", 1)).Tables[0].Rows[0]["CorrectARN"]);
             Assert.True(bridge.ARNCorrectionUpdateTrans(Pairs("CorrID", 1)));
