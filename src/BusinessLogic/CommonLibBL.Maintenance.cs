@@ -183,7 +183,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>CorrID (0, null or none adds a row), DistID, WrongARN, CorrectARN.</summary>
         public bool ARNCorrectionUpdate(DBParameters dbparam)
         {
-            return dataLibrary.ExecuteNonQuery(Convert.ToInt64(dbparam["CorrID"] is DBNull ? null : dbparam["CorrID"]) == 0
+            return dataLibrary.ExecuteNonQuery(Convert.ToInt64(dbparam["CorrID"] is DBNull ? 0 : dbparam["CorrID"] ?? 0) == 0
                 ? "INSERT INTO ARNCorrection (DistID, WrongARN, CorrectARN, CreatedOn) VALUES (@DistID, @WrongARN, @CorrectARN, datetime('now'))"
                 : "UPDATE ARNCorrection SET DistID = @DistID, WrongARN = @WrongARN, CorrectARN = @CorrectARN WHERE CorrID = @CorrID", dbparam) > 0;
         }
