@@ -253,7 +253,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>The group's members with their ages (first table) and its quotes (second).</summary>
         public DataSet GetHealQuoteMemb(int GrouID)
         {
-            return DataSet("SELECT MembID, MembName, DOB, CAST((julianday('now') - julianday(DOB)) / 365.25 AS INTEGER) AS Age FROM MemberMaster WHERE GrouID = @GrouID ORDER BY MembID; "
+            return DataSet("SELECT MembID, MembName, DOB, strftime('%Y', 'now', 'localtime') - strftime('%Y', DOB) - (strftime('%m-%d', 'now', 'localtime') < strftime('%m-%d', DOB)) AS Age FROM MemberMaster WHERE GrouID = @GrouID ORDER BY MembID; "
                 + "SELECT * FROM HealthInsuQuote WHERE GrouID = @GrouID ORDER BY QuoteID", "GrouID", GrouID);
         }
 
@@ -264,7 +264,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>ScheduleID (0 adds), ReportName, ScheduleConfig, IsIntimation, LinkKey, LinkExpiry. Returns the schedule id.</summary>
         public int SaveScheduleReportMangData(DBParameters param)
         {
-            return Convert.ToInt32(dataLibrary.ExecuteScalar(Convert.ToInt32(param["ScheduleID"] ?? 0) == 0
+            return Convert.ToInt32(dataLibrary.ExecuteScalar(Convert.ToInt32(param["ScheduleID"] is DBNull ? 0 : param["ScheduleID"] ?? 0) == 0
                 ? "INSERT INTO ScheduleReport (ReportName, ScheduleConfig, IsIntimation, LinkKey, LinkExpiry, CreatedOn) VALUES (@ReportName, @ScheduleConfig, @IsIntimation, @LinkKey, @LinkExpiry, datetime('now', 'localtime')) RETURNING ScheduleID"
                 : "UPDATE ScheduleReport SET ReportName = @ReportName, ScheduleConfig = @ScheduleConfig, IsIntimation = @IsIntimation, LinkKey = @LinkKey, LinkExpiry = @LinkExpiry WHERE ScheduleID = @ScheduleID RETURNING ScheduleID", param) ?? 0);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -247,7 +248,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 {
                     IDbDataParameter parameter = command.CreateParameter();
                     parameter.ParameterName = "@v" + i;
-                    parameter.Value = values[i] is DateTime date ? date.ToString("yyyy-MM-dd HH:mm:ss") : values[i];
+                    parameter.Value = values[i] is DateTime date ? date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : values[i];
                     command.Parameters.Add(parameter);
                 }
                 command.ExecuteNonQuery();

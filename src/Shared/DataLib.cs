@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
@@ -117,9 +118,10 @@ namespace Bralerio.Shared.DataAccess
                 foreach (var pair in parameters)
                 {
                     string name = "@" + pair.Key.TrimStart('@');
-                    if (Regex.IsMatch(sql, Regex.Escape(name) + @"\b", RegexOptions.IgnoreCase))
+                    Match match = Regex.Match(sql, Regex.Escape(name) + @"\b", RegexOptions.IgnoreCase);
+                    if (match.Success)
                     {
-                        command.Parameters.AddWithValue(name, ToDbValue(pair.Value));
+                        command.Parameters.AddWithValue(match.Value, ToDbValue(pair.Value));
                     }
                 }
             }
@@ -161,7 +163,7 @@ namespace Bralerio.Shared.DataAccess
         {
             if (value is DateTime date)
             {
-                return date.ToString("yyyy-MM-dd HH:mm:ss");
+                return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }
             if (value is bool flag)
             {

@@ -117,6 +117,7 @@ namespace VMGold.Tests
         public void HealthInsuranceQuotes()
         {
             Exec("UPDATE MemberMaster SET DOB = @p0 WHERE MembID = 100", DateTime.Today.AddYears(-40).AddDays(-1));
+            Exec("UPDATE MemberMaster SET DOB = @p0 WHERE MembID = 101", DateTime.Today.AddYears(-2));
             DataTable quote = new DataTable();
             foreach (string column in new[] { "GrouID", "SumInsured", "Premium", "InsurerName" })
             {
@@ -132,6 +133,7 @@ namespace VMGold.Tests
 
             DataSet members = bridge.GetHealQuoteMemb(1);
             Assert.Equal(40L, members.Tables[0].Rows[0]["Age"]);
+            Assert.Equal(2L, members.Tables[0].Rows[1]["Age"]);
             Assert.Equal(11000.0, members.Tables[1].Rows[0]["Premium"]);
         }
 
@@ -149,6 +151,8 @@ namespace VMGold.Tests
             Assert.Equal(2, bridge.GetScheduleReportMangData(Pairs("ScheduleID", 0)).Tables[0].Rows.Count);
             Assert.True(bridge.CheckScheduledLinkStatus(Pairs("LinkKey", "k-1")));
             Assert.False(bridge.CheckScheduledLinkStatus(Pairs("LinkKey", "k-2")));
+            Assert.Equal(id + 2, bridge.SaveScheduleReportMangData(Pairs("ScheduleID", null, "ReportName", "Tax", "ScheduleConfig", "daily", "IsIntimation", 0,
+                "LinkKey", "k-3", "LinkExpiry", DateTime.Now)));
         }
 
         [Fact]

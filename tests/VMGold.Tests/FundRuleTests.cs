@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 
 using Bralerio.AppServices.MediatorBridge.VMGold.MF;
 using Bralerio.Shared.DataAccess;
@@ -45,6 +46,16 @@ namespace VMGold.Tests
 
             Assert.Equal(12, bridge.GetNAV(10, new DateTime(2023, 11, 30), 0));
             Assert.Equal(9.5, bridge.GetNAV(10, new DateTime(2022, 1, 1), 9.5));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+                Assert.Equal(12, bridge.GetNAV(10, new DateTime(2023, 6, 1), 0));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal("12|2023-06-01", bridge.GetCWPNAV(10, new DateTime(2023, 6, 5), 0));
             Assert.Equal(new DateTime(2024, 1, 2), bridge.GetLastNAVDate());
             Assert.Equal(15.0, bridge.GetLatestNAVDateAndNAV(10).Rows[0]["NAV"]);
@@ -54,7 +65,7 @@ namespace VMGold.Tests
 
             bridge.UpdateFundReturns();
             DBParameters fund = new DBParameters();
-            fund.Add("FundID", 10);
+            fund.Add("fundID", 10);
             DataRow factSheet = bridge.GetFundFactSheet(fund).Rows[0];
             Assert.Equal(50.0, Convert.ToDouble(factSheet["Return12M"]), 6);
             Assert.Equal(15.0 / 14 * 100 - 100, Convert.ToDouble(factSheet["Return1M"]), 6);
