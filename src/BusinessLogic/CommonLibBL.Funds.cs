@@ -102,7 +102,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 foreach (int months in new[] { 1, 3, 6, 12 })
                 {
                     DataRow start = FirstRow(NAVOnOrBefore(fundID, navDate.AddMonths(-months)));
-                    parameters.Add("Return" + months + "M", start == null ? null : (object)((Convert.ToDouble(latest["NAV"]) / Convert.ToDouble(start["NAV"]) - 1) * 100));
+                    parameters.Add("Return" + months + "M", start == null ? null : (Convert.ToDouble(latest["NAV"]) / Convert.ToDouble(start["NAV"]) - 1) * 100);
                 }
                 dataLibrary.ExecuteNonQuery("INSERT OR REPLACE INTO FundReturns (FundID, ReturnDate, Return1M, Return3M, Return6M, Return12M) "
                     + "VALUES (@FundID, @ReturnDate, @Return1M, @Return3M, @Return6M, @Return12M)", parameters);
@@ -128,7 +128,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         DataTable NAVOnOrBefore(int fundID, DateTime date)
         {
             return Table("SELECT NAVDate, NAV FROM NAVMaster WHERE FundID = @FundID AND NAVDate <= @NAVDate ORDER BY NAVDate DESC LIMIT 1",
-                "FundID", fundID, "NAVDate", date == DateTime.MaxValue ? "9999" : (object)date);
+                "FundID", fundID, "NAVDate", date == DateTime.MaxValue ? "9999" : date);
         }
 
         #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.VMGold.MF;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
@@ -206,7 +205,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// <summary>The n-th switch-out of a member, date and amount paired with the n-th such switch-in (TranID order), with the switched-in units still held.</summary>
         public DataSet PairingSwtOutSwtIn(int Membid, DataTable dtFolio, DateTime Date, bool IsNotRedeemed, bool isGroupWise, int groupID, int FlagCategoryType, bool IncludeRedeemedUnits, int fundCateID, string StartDate = null)
         {
-            List<object> pairs = new List<object> { "MembID", Membid, "GrouID", groupID, "Date", Date, "StartDate", StartDate == null ? null : (object)DateTime.Parse(StartDate), "FundCateID", fundCateID };
+            List<object> pairs = new List<object> { "MembID", Membid, "GrouID", groupID, "Date", Date, "StartDate", StartDate == null ? null : DateTime.Parse(StartDate), "FundCateID", fundCateID };
             string folios = dtFolio == null || dtFolio.Rows.Count == 0 ? "" : " AND o.FoliID IN (" + InList("FoliID", ColumnValues(dtFolio.DefaultView, "FoliID"), pairs) + ")";
             DataTable pairsTable = Table("WITH s AS (SELECT t.*, tt.Direction, ROW_NUMBER() OVER (PARTITION BY t.MembID, t.TranDate, t.Amount, tt.Direction ORDER BY t.TranID) AS N "
                 + "FROM MFTransaction t JOIN TranTypeMaster tt ON tt.TranTypeID = t.TranTypeID AND tt.IsSwitch = 1) "

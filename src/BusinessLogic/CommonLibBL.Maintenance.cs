@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
@@ -103,12 +102,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         public void UpdateSIPAsCeased(int sipID, string lastDebitDate, bool isSIPCeased)
         {
             Execute("UPDATE SIPMaster SET IsCeased = @IsCeased, LastDebitDate = @LastDebitDate WHERE SIPID = @SIPID", "IsCeased", isSIPCeased,
-                "LastDebitDate", string.IsNullOrEmpty(lastDebitDate) ? null : (object)DateTime.Parse(lastDebitDate), "SIPID", sipID);
+                "LastDebitDate", string.IsNullOrEmpty(lastDebitDate) ? null : DateTime.Parse(lastDebitDate), "SIPID", sipID);
         }
 
         public void GetUpdateMappSIPTrans(int TranID, int sipID, string Type)
         {
-            Execute("UPDATE MFTransaction SET SIPID = @SIPID WHERE TranID = @TranID", "SIPID", Type == "M" ? (object)sipID : null, "TranID", TranID);
+            Execute("UPDATE MFTransaction SET SIPID = @SIPID WHERE TranID = @TranID", "SIPID", Type == "M" ? sipID : null, "TranID", TranID);
         }
 
         /// <summary>Maps unmapped inward, non-switch transactions to the SIP (every SIP when 0) of the same folio, fund and amount on its SIP day, none after a ceased SIP's last debit.</summary>

@@ -150,7 +150,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         public object GetPolicyLastPremDepoDueDate(int PoliKey)
         {
             object dueDate = Scalar("SELECT MAX(DueDate) FROM PremDeposit WHERE PoliKey = @PoliKey", "PoliKey", PoliKey);
-            return dueDate == null ? null : (object)Convert.ToDateTime(dueDate);
+            return dueDate == null ? null : Convert.ToDateTime(dueDate);
         }
 
         /// <summary>masterRow: PoliKey, DueDate; the number of deposits already entered for that due date.</summary>
@@ -199,11 +199,11 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             string filter = "p.MembID IN (" + InList("MembID", ColumnValues(dtMembers.DefaultView, "MembID"), pairs) + ")";
             if (!string.IsNullOrWhiteSpace(agencies))
             {
-                filter += " AND p.AgenID IN (" + InList("AgenID", agencies.Split(',').Select(id => (object)id.Trim()), pairs) + ")";
+                filter += " AND p.AgenID IN (" + InList("AgenID", agencies.Split(',').Select(id => id.Trim()), pairs) + ")";
             }
             if (!string.IsNullOrWhiteSpace(statusCodes))
             {
-                filter += " AND p.PoliStatCode IN (" + InList("PoliStatCode", statusCodes.Split(',').Select(code => (object)code.Trim()), pairs) + ")";
+                filter += " AND p.PoliStatCode IN (" + InList("PoliStatCode", statusCodes.Split(',').Select(code => code.Trim()), pairs) + ")";
             }
             return filter;
         }
