@@ -258,7 +258,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         }
 
         /// <summary>Stores the holdings past the user's book-profit or stop-loss percent in BookProfitStopLossData; a holding without a NAV gets no row, an empty target is not applied.</summary>
-        public void GetDataForBookProfitStopLossWidget(Int32 userID, Int32 applID)
+        public void GetDataForBookProfitStopLossWidget(int userID, int applID)
         {
             Execute("DELETE FROM BookProfitStopLossData WHERE UserID = @UserID AND ApplID = @ApplID", "UserID", userID, "ApplID", applID);
             DataRow limits = FirstRow(Table("SELECT BookProfitPercent, StopLossPercent FROM BookProfitStopLoss WHERE UserID = @UserID AND ApplID = @ApplID", "UserID", userID, "ApplID", applID));
